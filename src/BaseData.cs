@@ -1,0 +1,4 @@
+public class BaseData
+{
+	public int id;
+}

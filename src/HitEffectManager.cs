@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HitEffectManager : SingletonMonoBehaviour<HitEffectManager>
+{
+	public ParticleEventReceiver CreateEffect(ParticleEventReceiver prefab, Vector3 position)
+	{
+		ParticleEventReceiver effect = Instantiate(prefab, transform);
+		effect.transform.position = position;
+		return effect;
+	}
+}

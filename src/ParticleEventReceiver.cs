@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ParticleEventReceiver : MonoBehaviour
+{
+	private void OnParticleSystemStopped()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,4 @@
+public class SkillPlayData
+{
+	public float recastTimer;
+}

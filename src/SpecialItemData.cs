@@ -1,0 +1,6 @@
+public class SpecialItemData : BaseData
+{
+	public PowerUpCategory powerUpCategory;
+
+	public float powerUpValue;
+}

@@ -1,0 +1,7 @@
+// Unity stand-in: a picture; blank.
+namespace UnityEngine
+{
+	public class Sprite : Object
+	{
+	}
+}
