@@ -47,11 +47,12 @@ public static class GameLogic
 
 	public static float PowerUpTotal(PowerUpCategory category)
 	{
-		return powerUpDictionary.Where((KeyValuePair<(PowerUpCategory, PowerUpExecutor, int), float> p) => p.Key.Item1 == category).Sum((KeyValuePair<(PowerUpCategory, PowerUpExecutor, int), float> p) => p.Value);
+		return powerUpDictionary.Where(p => p.Key.Item1 == category).Sum(p => p.Value);
 	}
 
 	private static void RaiseUpdateEvent(PowerUpCategory category)
 	{
+		// One entry a PowerUpCategory, in its order.
 		Delegate[] eventsByCategory = { null, OnUpdatePlayerAttack, null, null, null, OnUpdatePlayerUpgradeCost, OnUpdateSkillPowerUpEffectiveTime, OnUpdateSkillCriticalUpEffectiveTime, OnUpdateSkillPointUp, OnUpdateSkillMachineGun, OnUpdateSkillLaser, OnUpdateSkillCutter, OnUpdateSleepingDuringCompanionsPowerUpMagnification };
 		eventsByCategory[(int)category]?.DynamicInvoke();
 	}
