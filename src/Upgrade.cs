@@ -70,11 +70,12 @@ public class Upgrade : MonoBehaviour
 
 	public void OnClickUpgrade()
 	{
-		InfiniteFloat cost = GetCost();
-		if (GetUpCount() == 0 || SingletonMonoBehaviour<PointManager>.Instance.OwnPoint < cost)
+		CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
+		if (!button.interactable)
 		{
 			return;
 		}
+		InfiniteFloat cost = GetCost();
 		int fromLevel = level;
 		level += GetUpCount();
 		SingletonMonoBehaviour<PointManager>.Instance.UsePoint(cost);
