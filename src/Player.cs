@@ -288,7 +288,7 @@ public class Player : SingletonMonoBehaviour<Player>
 			{
 				hpGauge.Initialize(1f);
 			}
-			GameLogic.OnUpdateSleepingDuringCompanionsPowerUpMagnification = new Action(delegate
+			GameLogic.OnUpdateSleepingDuringCompanionsPowerUpMagnification = delegate
 			{
 				if (IsSleeping)
 				{
@@ -298,7 +298,7 @@ public class Player : SingletonMonoBehaviour<Player>
 						GameLogic.PowerUp(PowerUpExecutor.Player, 1, PowerUpState.Overwrite, PowerUpCategory.CompanionsPower, GameLogic.SleepingDuringCompanionsPowerUpMagnification());
 					}
 				}
-			});
+			};
 		}
 	}
 
@@ -318,15 +318,15 @@ public class Player : SingletonMonoBehaviour<Player>
 			}
 		});
 		upgradePowerUp.SetLevelLock(Const.SkillLockLevelPowerUp);
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradePowerUp.UpdateUI();
 			upgradePowerUp.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
-		GameLogic.OnUpdateSkillPowerUpEffectiveTime = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdateSkillPowerUpEffectiveTime, (GameLogic.UpdateParameterEventHandler)delegate
+		};
+		GameLogic.OnUpdateSkillPowerUpEffectiveTime += delegate
 		{
 			buffSkillPowerUp.UpdateEffectiveTime(GameLogic.SkillPowerUpEffectiveTime());
-		});
+		};
 		skillPlayData = (gameData.skillPlayDataDictionary.ContainsKey(buffSkillPointUp.ID) ? gameData.skillPlayDataDictionary[buffSkillPointUp.ID] : new SkillPlayData());
 		buffSkillPointUp.Initialize(skillPlayData, Const.SkillPointUpEffectiveTime, BeginBuffSkillPointUp, EndBuffSkillPointUp);
 		upgradePointUp.Initialize(buffSkillPointUp.ID, gameData.buffSkillPointUpLevel, GameLogic.PlayerBuffSkillPointUp, GameLogic.PlayerBuffSkillPointUpCost, delegate(bool isInitialize, int fromLevel, int toLevel, InfiniteFloat status)
@@ -338,15 +338,15 @@ public class Player : SingletonMonoBehaviour<Player>
 			}
 		});
 		upgradePointUp.SetLevelLock(Const.SkillLockLevelPointUp);
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradePointUp.UpdateUI();
 			upgradePointUp.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
-		GameLogic.OnUpdateSkillPointUp = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdateSkillPointUp, (GameLogic.UpdateParameterEventHandler)delegate
+		};
+		GameLogic.OnUpdateSkillPointUp += delegate
 		{
 			upgradePointUp.UpdateUI();
-		});
+		};
 		skillPlayData = (gameData.skillPlayDataDictionary.ContainsKey(skillMachineGun.ID) ? gameData.skillPlayDataDictionary[skillMachineGun.ID] : new SkillPlayData());
 		skillMachineGun.Initialize(skillPlayData, Const.SkillMachineGunEffectiveTime, BeginSkillMachineGun, EndSkillMachineGun);
 		upgradeMachineGun.Initialize(skillMachineGun.ID, gameData.skillMachineGunLevel, GameLogic.PlayerSkillMachineGun, GameLogic.PlayerSkillMachineGunCost, delegate(bool isInitialize, int fromLevel, int toLevel, InfiniteFloat status)
@@ -358,15 +358,15 @@ public class Player : SingletonMonoBehaviour<Player>
 			}
 		});
 		upgradeMachineGun.SetLevelLock(Const.SkillLockLevelMachineGun);
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradeMachineGun.UpdateUI();
 			upgradeMachineGun.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
-		GameLogic.OnUpdateSkillMachineGun = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdateSkillMachineGun, (GameLogic.UpdateParameterEventHandler)delegate
+		};
+		GameLogic.OnUpdateSkillMachineGun += delegate
 		{
 			upgradeMachineGun.UpdateUI();
-		});
+		};
 		skillPlayData = (gameData.skillPlayDataDictionary.ContainsKey(skillLaser.ID) ? gameData.skillPlayDataDictionary[skillLaser.ID] : new SkillPlayData());
 		skillLaser.Initialize(skillPlayData, SkillLaserShot);
 		upgradeLaser.Initialize(skillLaser.ID, gameData.skillLaserLevel, GameLogic.PlayerSkillLaser, GameLogic.PlayerSkillLaserCost, delegate(bool isInitialize, int fromLevel, int toLevel, InfiniteFloat status)
@@ -378,15 +378,15 @@ public class Player : SingletonMonoBehaviour<Player>
 			}
 		});
 		upgradeLaser.SetLevelLock(Const.SkillLockLevelLaser);
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradeLaser.UpdateUI();
 			upgradeLaser.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
-		GameLogic.OnUpdateSkillLaser = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdateSkillLaser, (GameLogic.UpdateParameterEventHandler)delegate
+		};
+		GameLogic.OnUpdateSkillLaser += delegate
 		{
 			upgradeLaser.UpdateUI();
-		});
+		};
 		skillPlayData = (gameData.skillPlayDataDictionary.ContainsKey(skillCutter.ID) ? gameData.skillPlayDataDictionary[skillCutter.ID] : new SkillPlayData());
 		skillCutter.Initialize(skillPlayData, Const.SkillCutterEffectiveTime, BeginSkillCutter, EndSkillCutter);
 		upgradeCutter.Initialize(skillCutter.ID, gameData.skillCutterLevel, GameLogic.PlayerSkillCutter, GameLogic.PlayerSkillCutterCost, delegate(bool isInitialize, int fromLevel, int toLevel, InfiniteFloat status)
@@ -398,15 +398,15 @@ public class Player : SingletonMonoBehaviour<Player>
 			}
 		});
 		upgradeCutter.SetLevelLock(Const.SkillLockLevelCutter);
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradeCutter.UpdateUI();
 			upgradeCutter.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
-		GameLogic.OnUpdateSkillCutter = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdateSkillCutter, (GameLogic.UpdateParameterEventHandler)delegate
+		};
+		GameLogic.OnUpdateSkillCutter += delegate
 		{
 			upgradeCutter.UpdateUI();
-		});
+		};
 		skillPlayData = (gameData.skillPlayDataDictionary.ContainsKey(buffSkillCritical.ID) ? gameData.skillPlayDataDictionary[buffSkillCritical.ID] : new SkillPlayData());
 		buffSkillCritical.Initialize(skillPlayData, GameLogic.SkillCriticalUpEffectiveTime(), BeginBuffSkillCritical, EndBuffSkillCritical);
 		upgradeCritical.Initialize(buffSkillCritical.ID, gameData.buffSkillCriticalLevel, GameLogic.PlayerBuffSkillCritical, GameLogic.PlayerBuffSkillCriticalCost, delegate(bool isInitialize, int fromLevel, int toLevel, InfiniteFloat status)
@@ -419,15 +419,15 @@ public class Player : SingletonMonoBehaviour<Player>
 		});
 		upgradeCritical.SetLevelLock(Const.SkillLockLevelCritical);
 		upgradeCritical.SetLevelLimit(Const.UpgradeCriticalLevelLimit);
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradeCritical.UpdateUI();
 			upgradeCritical.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
-		GameLogic.OnUpdateSkillCriticalUpEffectiveTime = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdateSkillCriticalUpEffectiveTime, (GameLogic.UpdateParameterEventHandler)delegate
+		};
+		GameLogic.OnUpdateSkillCriticalUpEffectiveTime += delegate
 		{
 			buffSkillCritical.UpdateEffectiveTime(GameLogic.SkillCriticalUpEffectiveTime());
-		});
+		};
 		upgradeNasu.Initialize(1, gameData.nasuLevel, GameLogic.PlayerAttack, GameLogic.PlayerAttackCost, delegate(bool isInitialize, int fromLevel, int toLevel, InfiniteFloat status)
 		{
 			if (isInitialize)
@@ -495,12 +495,12 @@ public class Player : SingletonMonoBehaviour<Player>
 				SingletonMonoBehaviour<SoundManager>.Instance.PlaySE("Sounds/SE/se_03_skill_up");
 			}
 		});
-		GameLogic.OnUpdatePlayerAttack = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerAttack, new GameLogic.UpdateParameterEventHandler(upgradeNasu.UpdateUI));
-		GameLogic.OnUpdatePlayerUpgradeCost = (GameLogic.UpdateParameterEventHandler)Delegate.Combine(GameLogic.OnUpdatePlayerUpgradeCost, (GameLogic.UpdateParameterEventHandler)delegate
+		GameLogic.OnUpdatePlayerAttack += upgradeNasu.UpdateUI;
+		GameLogic.OnUpdatePlayerUpgradeCost += delegate
 		{
 			upgradeNasu.UpdateUI();
 			upgradeNasu.CheckUpgrade(SingletonMonoBehaviour<PointManager>.Instance.OwnPoint);
-		});
+		};
 		UpCountType upCountType = DataManager.LoadOrDefault(Const.PlayerUpCountTag, UpCountType.One);
 		upCountToggleGroup.Initialize(upCountType, ChangeUpgradeUpCount);
 		SingletonMonoBehaviour<SpecialItemManager>.Instance.OnCheckSkill();
