@@ -549,8 +549,8 @@ public class Player : SingletonMonoBehaviour<Player>
 		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE("Sounds/SE/se_22_beam_attack");
 		ResetSleep();
 		spriteAnimator.SetTrigger("Skill");
-		Bullet bullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(laserPrefab, base.transform.position);
-		bullet.transform.parent = base.transform;
+		Bullet bullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(laserPrefab, transform.position);
+		bullet.transform.parent = transform;
 		InfiniteFloat power = SingletonMonoBehaviour<CompanionManager>.Instance.GetCompanionsPower() * upgradeLaser.GetStatus();
 		bullet.Initialize(power, bulletInitializeInfoLaser);
 		SingletonMonoBehaviour<StatisticsManager>.Instance.AddStatistics(StatisticsCategory.Skill);
@@ -645,7 +645,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		{
 			cutterCoroutine = this.CallTimer(skillCutter.EffectiveTime, cutterInterval, delegate(int count)
 			{
-				EnemyParent enemyParent = SingletonMonoBehaviour<EnemyManager>.Instance.GetAttackableEnemy(base.transform.position);
+				EnemyParent enemyParent = SingletonMonoBehaviour<EnemyManager>.Instance.GetAttackableEnemy(transform.position);
 				if (enemyParent != null)
 				{
 					targetPosition = enemyParent.transform.position;
@@ -689,7 +689,7 @@ public class Player : SingletonMonoBehaviour<Player>
 
 	private void InstantiateReinforceEffect()
 	{
-		UnityEngine.Object.Instantiate(reinforceEffectPrefab, base.transform);
+		Instantiate(reinforceEffectPrefab, transform);
 	}
 
 	public void ChangeCostume(int id, bool isInitialize = false)
@@ -712,10 +712,10 @@ public class Player : SingletonMonoBehaviour<Player>
 		spriteAnimator.gameObject.SetActive(false);
 		GameData gameData = GameDataManager.GameData;
 		Transform costumeParent = spriteAnimator.transform;
-		Costume prefab = UnityEngine.Resources.Load<Costume>($"Costumes/{data.folderName}/jk_Overall");
+		Costume prefab = Resources.Load<Costume>($"Costumes/{data.folderName}/jk_Overall");
 		if (isInitialize)
 		{
-			costume = UnityEngine.Object.Instantiate(prefab, costumeParent);
+			costume = Instantiate(prefab, costumeParent);
 			costume.name = costume.name.Replace("(Clone)", string.Empty);
 			costume.transform.localPosition = prefab.transform.localPosition;
 			spriteAnimator.gameObject.SetActive(true);
@@ -725,12 +725,12 @@ public class Player : SingletonMonoBehaviour<Player>
 		{
 			if (costume != null)
 			{
-				UnityEngine.Object.Destroy(costume.gameObject);
+				Destroy(costume.gameObject);
 			}
 			sleepTransform.gameObject.SetActive(false);
 			this.CallWaitForOneFrame(delegate
 			{
-				costume = UnityEngine.Object.Instantiate(prefab, costumeParent);
+				costume = Instantiate(prefab, costumeParent);
 				costume.name = costume.name.Replace("(Clone)", string.Empty);
 				costume.transform.localPosition = prefab.transform.localPosition;
 				spriteAnimator.gameObject.SetActive(true);
@@ -763,10 +763,10 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		if (costume.HeadgearPivot.childCount > 0)
 		{
-			UnityEngine.Object.Destroy(costume.HeadgearPivot.GetChild(0).gameObject);
+			Destroy(costume.HeadgearPivot.GetChild(0).gameObject);
 		}
-		Transform headgearPrefab = UnityEngine.Resources.Load<Transform>($"Costumes/{data.folderName}/{data.folderName}_hed");
-		UnityEngine.Object.Instantiate(headgearPrefab, costume.HeadgearPivot);
+		Transform headgearPrefab = Resources.Load<Transform>($"Costumes/{data.folderName}/{data.folderName}_hed");
+		Instantiate(headgearPrefab, costume.HeadgearPivot);
 		if (headgearData != null && headgearData.id != data.id && headgearData.powerUpCategory != 0)
 		{
 			GameLogic.PowerDown(PowerUpExecutor.Headgear, headgearData.id, headgearData.powerUpCategory);
@@ -1021,7 +1021,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		if (worldPosition.x < 0f)
 		{
 			bulletInitializeInfoNormal.RandomAngle = 10f;
-			EnemyParent attackableEnemy = SingletonMonoBehaviour<EnemyManager>.Instance.GetAttackableEnemy(base.transform.position);
+			EnemyParent attackableEnemy = SingletonMonoBehaviour<EnemyManager>.Instance.GetAttackableEnemy(transform.position);
 			if (attackableEnemy != null)
 			{
 				worldPosition.x = attackableEnemy.transform.position.x;
@@ -1037,7 +1037,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		float magnitude = bulletInitializeInfoNormal.Velocity.magnitude;
 		float doubleSquaredSpeed = magnitude * magnitude * 2f;
-		Vector2 delta = worldPosition - (base.transform.position + (Vector3)bulletInitializeInfoNormal.InstantiatePivot);
+		Vector2 delta = worldPosition - (transform.position + (Vector3)bulletInitializeInfoNormal.InstantiatePivot);
 		float coefficientB = doubleSquaredSpeed / (Physics2D.gravity.y * delta.x);
 		float coefficientC = 1f + doubleSquaredSpeed * delta.y / (0f - (Physics2D.gravity.y * delta.x * delta.x));
 		float discriminant = coefficientB * coefficientB - 4f * coefficientC;
@@ -1062,14 +1062,14 @@ public class Player : SingletonMonoBehaviour<Player>
 		if (UnityEngine.Random.value > GameLogic.CriticalPercentage())
 		{
 			PlayShotVoice(voiceListShot);
-			Bullet bullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(bulletPrefab, base.transform.position);
+			Bullet bullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(bulletPrefab, transform.position);
 			bullet.Initialize(power, bulletInitializeInfoNormal);
 		}
 		else
 		{
 			PlayShotVoice(voiceListCriticalShot);
 			SingletonMonoBehaviour<StatisticsManager>.Instance.AddStatistics(StatisticsCategory.Critical);
-			Bullet criticalBullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(criticalBulletPrefab, base.transform.position);
+			Bullet criticalBullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(criticalBulletPrefab, transform.position);
 			CriticalData criticalData = criticalDataList.RandomChooseRatio(random);
 			if (!criticalSpliteDictionary.ContainsKey(criticalData.id))
 			{
@@ -1084,7 +1084,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		if (SingletonMonoBehaviour<EnhancementManager>.Instance.CheckEnhancement(EnhancementCategory.DoubleNasu))
 		{
-			Bullet doubleBullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(bulletPrefab, base.transform.position);
+			Bullet doubleBullet = SingletonMonoBehaviour<BulletManager>.Instance.CreateBullet(bulletPrefab, transform.position);
 			BulletInitializeInfo bulletInitializeInfo = bulletInitializeInfoNormal;
 			float angle = (bulletInitializeInfo.RandomAngle == Const.ShotRandomAngle) ? ((UnityEngine.Random.Range(0, 2) != 0) ? 15f : (-15f)) : 25f;
 			bulletInitializeInfo.Velocity = bulletInitializeInfoNormal.Velocity.RotateDeg(angle);
@@ -1133,7 +1133,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		collider.transform.FindComponent(delegate (Enemy enemy)
 		{
-			SingletonMonoBehaviour<HitEffectManager>.Instance.CreateEffect(bossAttackHitEffectPrefab, base.transform.position + (collider.transform.position - base.transform.position) * 0.5f);
+			SingletonMonoBehaviour<HitEffectManager>.Instance.CreateEffect(bossAttackHitEffectPrefab, transform.position + (collider.transform.position - transform.position) * 0.5f);
 			Dead();
 		});
 	}
