@@ -293,7 +293,7 @@ public class Player : SingletonMonoBehaviour<Player>
 				if (IsSleeping)
 				{
 					float magnification = GameLogic.SleepingDuringCompanionsPowerUpMagnification();
-					if (!(magnification <= 0f))
+					if (magnification > 0f)
 					{
 						GameLogic.PowerUp(PowerUpExecutor.Player, 1, PowerUpState.Overwrite, PowerUpCategory.CompanionsPower, GameLogic.SleepingDuringCompanionsPowerUpMagnification());
 					}
@@ -737,7 +737,7 @@ public class Player : SingletonMonoBehaviour<Player>
 				ChangeCostume(GameDataManager.GameData.costumeHeadgearId, isInitialize);
 			});
 		}
-		if (costumeData != null && costumeData.id != data.id && costumeData.powerUpCategory != 0)
+		if (costumeData != null && costumeData.id != data.id && costumeData.powerUpCategory != PowerUpCategory.None)
 		{
 			GameLogic.PowerDown(PowerUpExecutor.Costume, costumeData.id, costumeData.powerUpCategory);
 		}
@@ -745,7 +745,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		{
 			return;
 		}
-		if (data.powerUpCategory != 0)
+		if (data.powerUpCategory != PowerUpCategory.None)
 		{
 			int level = gameData.costumeLevelDictionary[data.id];
 			float multi = GameLogic.Costume(data, level).ToFloat();
@@ -767,7 +767,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		Transform headgearPrefab = Resources.Load<Transform>($"Costumes/{data.folderName}/{data.folderName}_hed");
 		Instantiate(headgearPrefab, costume.HeadgearPivot);
-		if (headgearData != null && headgearData.id != data.id && headgearData.powerUpCategory != 0)
+		if (headgearData != null && headgearData.id != data.id && headgearData.powerUpCategory != PowerUpCategory.None)
 		{
 			GameLogic.PowerDown(PowerUpExecutor.Headgear, headgearData.id, headgearData.powerUpCategory);
 		}
@@ -775,7 +775,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		{
 			return;
 		}
-		if (data.powerUpCategory != 0)
+		if (data.powerUpCategory != PowerUpCategory.None)
 		{
 			int level = GameDataManager.GameData.costumeLevelDictionary[data.id];
 			float multi = GameLogic.Costume(data, level).ToFloat();
@@ -936,7 +936,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		}
 		Ray ray = Camera.main.ScreenPointToRay(position);
 		RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction);
-		if ((bool)hit.collider && hit.transform.name == "nasuBou")
+		if (hit.collider && hit.transform.name == "nasuBou")
 		{
 			return false;
 		}
@@ -957,7 +957,7 @@ public class Player : SingletonMonoBehaviour<Player>
 		spriteAnimator.SetTrigger("Sleep");
 		nasu.AnimationSleep(true);
 		float magnification = GameLogic.SleepingDuringCompanionsPowerUpMagnification();
-		if (!(magnification <= 0f))
+		if (magnification > 0f)
 		{
 			GameLogic.PowerUp(PowerUpExecutor.Player, 1, PowerUpState.Overwrite, PowerUpCategory.CompanionsPower, magnification);
 		}
@@ -1039,12 +1039,12 @@ public class Player : SingletonMonoBehaviour<Player>
 		float doubleSquaredSpeed = magnitude * magnitude * 2f;
 		Vector2 delta = worldPosition - (transform.position + (Vector3)bulletInitializeInfoNormal.InstantiatePivot);
 		float coefficientB = doubleSquaredSpeed / (Physics2D.gravity.y * delta.x);
-		float coefficientC = 1f + doubleSquaredSpeed * delta.y / (0f - (Physics2D.gravity.y * delta.x * delta.x));
+		float coefficientC = 1f + doubleSquaredSpeed * delta.y / -(Physics2D.gravity.y * delta.x * delta.x);
 		float discriminant = coefficientB * coefficientB - 4f * coefficientC;
 		if (discriminant >= 0f)
 		{
 			discriminant = Mathf.Sqrt(discriminant);
-			float shotAngle = Mathf.Min(Mathf.Atan((0f - coefficientB - discriminant) / 2f), Mathf.Atan((0f - coefficientB + discriminant) / 2f));
+			float shotAngle = Mathf.Min(Mathf.Atan((-coefficientB - discriminant) / 2f), Mathf.Atan((-coefficientB + discriminant) / 2f));
 			bulletInitializeInfoNormal.Velocity = (Vector2.right * magnitude).RotateRad(shotAngle);
 			Shot(upgradeNasu.GetStatus());
 			SingletonMonoBehaviour<StatisticsManager>.Instance.AddStatistics(StatisticsCategory.TapAttack);
